@@ -245,7 +245,7 @@ namespace LogCollectorGui
             // clears any earlier selection.
             if (m_data.AvailableAlerts.Count == 0)
             {
-                if (installerWizardDirection == InstallerWizardDirection.Next)
+                if (installerWizardDirection == InstallerWizardDirection.Forward)
                 {
                     m_data.UserData.Alerts = new List<ZalrolinAlert>();
                     m_wizardActions.Next();

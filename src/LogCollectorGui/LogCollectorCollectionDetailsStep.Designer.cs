@@ -77,7 +77,7 @@ namespace LogCollectorGui
             this.httpProtocolRadioButton.Size = new System.Drawing.Size(61, 17);
             this.httpProtocolRadioButton.TabIndex = 1;
             this.httpProtocolRadioButton.TabStop = true;
-            this.httpProtocolRadioButton.Tag = "FTP";
+            this.httpProtocolRadioButton.Tag = "HTTPS";
             this.httpProtocolRadioButton.Text = "HTTPS";
             this.httpProtocolRadioButton.UseVisualStyleBackColor = true;
             // 

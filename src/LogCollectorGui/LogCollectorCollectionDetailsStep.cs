@@ -208,7 +208,7 @@ namespace LogCollectorGui
             }
 
             // The protocol is stored even when upload is off.
-            m_data.UserData.UploadProtocol = (httpProtocolRadioButton.Checked ? LogBundleUploadProtocol.Https : LogBundleUploadProtocol.Ftp);
+            m_data.UserData.UploadProtocol = (httpProtocolRadioButton.Checked ? LogBundleUploadProtocol.HTTPS : LogBundleUploadProtocol.FTP);
             m_data.LocalFileLocation = fileNameTextBox.Text;
         }
 
@@ -262,7 +262,7 @@ namespace LogCollectorGui
                 ApjRadioButton.Checked = m_data.UserData.SelectedS3TargetRegion != null && S3SupportedRegions.APJ.ToString().Equals(m_data.UserData.SelectedS3TargetRegion);
             }
 
-            httpProtocolRadioButton.Checked = m_data.UserData.UploadProtocol == LogBundleUploadProtocol.Https;
+            httpProtocolRadioButton.Checked = m_data.UserData.UploadProtocol == LogBundleUploadProtocol.HTTPS;
 
             if (Tweaks.Get<LogCollectionTweaksRepository>().IsS3UploadOn.Value)
             {

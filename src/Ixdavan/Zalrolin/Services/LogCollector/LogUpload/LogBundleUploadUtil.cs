@@ -135,7 +135,7 @@ namespace Ixdavan.Zalrolin.Services.LogCollector.LogUpload
             {
                 case LogBundleFtpSite.US:
                     return Ixdavan.Infra.Tweaks.Get<ZTweaksRepository>().LogUpload_UsMirrorAddress.Value;
-                case LogBundleFtpSite.EMEA:
+                case LogBundleFtpSite.Europe:
                     return Ixdavan.Infra.Tweaks.Get<ZTweaksRepository>().LogUpload_EmeaMirrorAddress.Value;
                 default:
                     throw new Exception("unexpected site");
@@ -152,7 +152,7 @@ namespace Ixdavan.Zalrolin.Services.LogCollector.LogUpload
                 case LogBundleUploadProtocol.FTP:
                     return new FtpClient();
 
-                case LogBundleUploadProtocol.Http:
+                case LogBundleUploadProtocol.HTTPS:
                     return new HttpFileTransferClient();                    
 
                 default:

@@ -1,0 +1,7 @@
+namespace CallHomeServerAPI
+{
+    public enum LogCollectionPhase
+    {
+        DownloadCanceled
+    }
+}

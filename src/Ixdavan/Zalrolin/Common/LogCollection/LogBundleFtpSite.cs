@@ -1,0 +1,10 @@
+namespace Ixdavan.Zalrolin.Common.LogCollection
+{
+    public enum LogBundleFtpSite
+    {
+        US,
+        Europe,
+        LogUploadServer,
+        Z4
+    }
+}

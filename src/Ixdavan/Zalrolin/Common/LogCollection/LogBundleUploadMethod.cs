@@ -1,0 +1,9 @@
+namespace Ixdavan.Zalrolin.Common.LogCollection
+{
+    public enum LogBundleUploadMethod
+    {
+        FTP,
+        HTTP,
+        S3
+    }
+}
