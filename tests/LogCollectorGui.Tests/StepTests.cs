@@ -4,7 +4,9 @@ using System.Linq;
 using System.Windows.Forms;
 using InstallerInfra;
 using Ixdavan.Zalrolin.Common.LogCollection;
+using Ixdavan.Zalrolin.Common.Protection;
 using Ixdavan.Zalrolin.Common.SiteControl;
+using Ixdavan.Zalrolin.Common.SystemState.Alerts;
 using Ixdavan.Zalrolin.Common.VirtualizationManager.VCenter;
 using Xunit;
 
@@ -24,6 +26,44 @@ namespace LogCollectorGui.Tests
         public void Dispose()
         {
             m_dialog.Dispose();
+        }
+
+        [Fact]
+        public void AlertStepSelectsAllAndSavesOnlyTheAlertsTheSearchShows()
+        {
+            var finance = new ProtectionGroupIdentifier(Guid.NewGuid());
+            m_context.AvailableProtectionGroups.Add(new LogCollectionProtectionGroupInfo { Id = finance, Name = "Finance" });
+            m_context.AvailableAlerts.Add(new ZalrolinAlert { AlertLevel = "Warning", AlertEntity = "VPG", Description = "Finance misses its SLA", AffectedPGs = new List<ProtectionGroupIdentifier> { finance } });
+            m_context.AvailableAlerts.Add(new ZalrolinAlert { AlertLevel = "Error", AlertEntity = "VRA", Description = "VRA down", AffectedPGs = new List<ProtectionGroupIdentifier>() });
+            var step = new AlertSelectionStep(m_context);
+
+            step.StartStep(m_dialog, m_actions, InstallerWizardDirection.Forward);
+            TestSupport.Find<CheckBox>(step).Single().Checked = true;
+            TestSupport.Find<TextBox>(step, "searchBox").Text = "sla";
+            step.Next();
+
+            Assert.Equal(new[] { m_context.AvailableAlerts[0] }, m_context.UserData.Alerts);
+            Assert.Equal(new[] { "Next" }, m_actions.Calls);
+        }
+
+        [Fact]
+        public void VpgStepShowsTheChosenVpgsCheckedAndSavesTheCheckedOnes()
+        {
+            var finance = new ProtectionGroupIdentifier(Guid.NewGuid());
+            var hr = new ProtectionGroupIdentifier(Guid.NewGuid());
+            m_context.AvailableProtectionGroups.Add(new LogCollectionProtectionGroupInfo { Id = finance, Name = "Finance", SourceSiteName = "Tel-Aviv", TargetSiteName = "Chicago" });
+            m_context.AvailableProtectionGroups.Add(new LogCollectionProtectionGroupInfo { Id = hr, Name = "HR", SourceSiteName = "Tel-Aviv", TargetSiteName = "Paris" });
+            m_context.UserData.ProtectionGroups.Add(new ProtectionGroupIdentifier(hr.GroupGuid));
+            var step = new LogCollectionVpgSelectionStep(m_context);
+
+            step.StartStep(m_dialog, m_actions, InstallerWizardDirection.Forward);
+            var grid = TestSupport.Find<DataGridView>(step).Single();
+            Assert.Equal(new object[] { false, true }, grid.Rows.Cast<DataGridViewRow>().Select(row => row.Cells[0].Value));
+            TestSupport.Find<TextBox>(step, "searchBox").Text = "chicago";
+            grid.Rows[0].Cells[0].Value = true;
+            step.Next();
+
+            Assert.Equal(new[] { finance }, m_context.UserData.ProtectionGroups);
         }
 
         [Fact]
