@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Net;
+using Ixdavan.Infra.Communication.FileTransferClients;
 using Ixdavan.Infra.IO.Serialization;
 
 namespace LogCollectorGui
@@ -45,15 +46,7 @@ namespace LogCollectorGui
             using (Stream source = response.GetResponseStream())
             using (FileStream destination = File.Create(filePath))
             {
-                var buffer = new byte[64 * 1024];
-                ulong received = 0;
-                int read;
-                while ((read = source.Read(buffer, 0, buffer.Length)) > 0)
-                {
-                    destination.Write(buffer, 0, read);
-                    received += (ulong)read;
-                    statusNotification(received, (ulong)response.ContentLength);
-                }
+                TransferStreams.Copy(source, destination, (ulong)response.ContentLength, statusNotification);
             }
         }
 

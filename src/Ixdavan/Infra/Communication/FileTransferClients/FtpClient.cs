@@ -26,7 +26,7 @@ namespace Ixdavan.Infra.Communication.FileTransferClients
                 using (FileStream file = File.OpenRead(filePath))
                 using (Stream requestStream = request.GetRequestStream())
                 {
-                    TransferStreams.Copy(file, requestStream, statusNotification);
+                    TransferStreams.Copy(file, requestStream, (ulong)file.Length, statusNotification);
                 }
                 using (request.GetResponse())
                 {

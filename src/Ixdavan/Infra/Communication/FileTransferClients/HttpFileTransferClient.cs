@@ -23,7 +23,7 @@ namespace Ixdavan.Infra.Communication.FileTransferClients
                 request.ContentLength = file.Length;
                 using (Stream requestStream = request.GetRequestStream())
                 {
-                    TransferStreams.Copy(file, requestStream, statusNotification);
+                    TransferStreams.Copy(file, requestStream, (ulong)file.Length, statusNotification);
                 }
             }
             using (request.GetResponse())

@@ -3,14 +3,14 @@ using System.IO;
 
 namespace Ixdavan.Infra.Communication.FileTransferClients
 {
-    internal static class TransferStreams
+    public static class TransferStreams
     {
         private const int c_bufferSize = 64 * 1024;
 
         /// <summary>
-        /// Copies a file to an upload stream, reporting the bytes sent so far and the file's length.
+        /// Copies a transfer's bytes, reporting the bytes copied so far and totalBytes.
         /// </summary>
-        public static void Copy(FileStream source, Stream destination, Action<ulong, ulong> statusNotification)
+        public static void Copy(Stream source, Stream destination, ulong totalBytes, Action<ulong, ulong> statusNotification)
         {
             var buffer = new byte[c_bufferSize];
             ulong sent = 0;
@@ -19,10 +19,13 @@ namespace Ixdavan.Infra.Communication.FileTransferClients
             {
                 destination.Write(buffer, 0, read);
                 sent += (ulong)read;
-                statusNotification?.Invoke(sent, (ulong)source.Length);
+                statusNotification?.Invoke(sent, totalBytes);
             }
         }
 
+        /// <summary>
+        /// remoteDir/name, the name being the file's with the suffix added before the extension.
+        /// </summary>
         public static string GetRemotePath(string filePath, string remoteDir, string fileNameSuffix)
         {
             string fileName = Path.GetFileName(IO.FileSystem.IxdavanPath.AddSuffixToFileName(filePath, fileNameSuffix));

@@ -1,12 +1,10 @@
 using System;
-using System.IO;
 using Amazon;
 using Amazon.Runtime;
 using Amazon.S3;
 using Amazon.S3.Model;
 using Ixdavan.Infra;
 using Ixdavan.Infra.Communication.FileTransferClients;
-using Ixdavan.Infra.IO.FileSystem;
 using Ixdavan.Platform.PublicCloud.DTO;
 
 namespace Ixdavan.Zalrolin.Platform.PublicCloud.AwsProxy.Implementation
@@ -24,8 +22,7 @@ namespace Ixdavan.Zalrolin.Platform.PublicCloud.AwsProxy.Implementation
         public void UploadFile(string filePath, string hostName, string userName, string password, Action<ulong, ulong> statusNotification, string remoteDir, string fileNameSuffix)
         {
             string region = Tweaks.Get<AwsPublicCloudTweaksRepository>().S3UploadRegion_us.Value;
-            string key = remoteDir + "/" + Path.GetFileName(IxdavanPath.AddSuffixToFileName(filePath, fileNameSuffix));
-            Upload(new BasicAWSCredentials(userName, password), region, hostName, key, filePath, statusNotification, null);
+            Upload(new BasicAWSCredentials(userName, password), region, hostName, TransferStreams.GetRemotePath(filePath, remoteDir, fileNameSuffix), filePath, statusNotification, null);
         }
 
         /// <summary>
@@ -34,8 +31,7 @@ namespace Ixdavan.Zalrolin.Platform.PublicCloud.AwsProxy.Implementation
         /// </summary>
         public void UploadFile(string filePath, Action<ulong, ulong> statusNotification, string region, string bucketName, string licenseKeyHash, string remoteDir)
         {
-            string key = remoteDir + "/" + Path.GetFileName(filePath);
-            Upload(new AnonymousAWSCredentials(), region, bucketName, key, filePath, statusNotification, licenseKeyHash);
+            Upload(new AnonymousAWSCredentials(), region, bucketName, TransferStreams.GetRemotePath(filePath, remoteDir, ""), filePath, statusNotification, licenseKeyHash);
         }
 
         private static void Upload(AWSCredentials credentials, string region, string bucketName, string key, string filePath, Action<ulong, ulong> statusNotification, string licenseKeyHash)
