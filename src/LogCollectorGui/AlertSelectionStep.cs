@@ -213,14 +213,13 @@ namespace LogCollectorGui
         }
 
         /// <summary>
-        /// Reads only the rows currently in the grid, so a checked alert hidden by the search
-        /// filter is not added.
+        /// Reads every row in m_rows, so a checked alert hidden by the search filter is added too.
         /// </summary>
         private void SaveSelected()
         {
             m_data.UserData.Alerts = new List<ZalrolinAlert>();
 
-            foreach (DataGridViewRow row in alertGrid.Rows)
+            foreach (DataGridViewRow row in m_rows)
             {
                 DataGridViewCheckBoxCell cellEdBox = (DataGridViewCheckBoxCell)row.Cells[0];
                 bool bSelected = (bool)cellEdBox.Value;

@@ -89,14 +89,13 @@ namespace LogCollectorGui
         }
 
         /// <summary>
-        /// Rebuilds the list from the grid's rows only. Rows hidden by the search filter are not in
-        /// vpgGrid.Rows, so their checks are not saved. Each cell 0 must hold a bool, as CreateRow
-        /// sets it.
+        /// Rebuilds the list from every row in m_rows, so rows hidden by the search filter keep
+        /// their checks. Each cell 0 must hold a bool, as CreateRow sets it.
         /// </summary>
         private void SaveSelected()
         {
             this.m_data.UserData.ProtectionGroups = new List<ProtectionGroupIdentifier>();
-            foreach (DataGridViewRow dataGridViewRow in this.vpgGrid.Rows)
+            foreach (DataGridViewRow dataGridViewRow in this.m_rows)
             {
                 DataGridViewCheckBoxCell cbCell = ((DataGridViewCheckBoxCell)dataGridViewRow.Cells[0]);
                 var selected = (bool)cbCell.Value;

@@ -140,8 +140,8 @@ namespace LogCollectorGui
                         " " +
                         "\nPlease enter a valid case number and click 'Ok'," +
                         "\nor click on Cancel and uncheck 'Automatically upload files to Ixdavan Server' checkbox", "Case Number is incorrect", "Case Number", -1, -1);
-                    // This returns 0 for null, empty or any non-digit input, and 0 never has six
-                    // digits.
+                    // This returns 0 for null, empty, any non-digit input or a number too large for
+                    // a uint, and 0 never has six digits.
                     var caseInput = CheckStringAndReturnCaseNum(response);
                     if (caseInput.ToString().Length == 6)
                     {
@@ -257,7 +257,8 @@ namespace LogCollectorGui
             {
                 var ftpSite = m_data.UserData.FtpSite.Value;
                 uploadToRemoteFileServerCheckBox.Checked = true;
-                usFtpRadio.Checked = ftpSite == LogBundleFtpSite.US;
+                // A preset server with no button of its own (LogUploadServer, Z4) starts on US.
+                usFtpRadio.Checked = ftpSite != LogBundleFtpSite.Europe;
                 europeFtpRadio.Checked = ftpSite == LogBundleFtpSite.Europe;
                 ApjRadioButton.Checked = m_data.UserData.SelectedS3TargetRegion != null && S3SupportedRegions.APJ.ToString().Equals(m_data.UserData.SelectedS3TargetRegion);
             }
@@ -344,7 +345,7 @@ namespace LogCollectorGui
 
         void browseButton_Click(object sender, EventArgs e)
         {
-            var saveFileDialog = new SaveFileDialog
+            using var saveFileDialog = new SaveFileDialog
             {
                 Title = "Select log package location",
                 AddExtension = true,
@@ -384,7 +385,7 @@ namespace LogCollectorGui
                     if (chrInChar < '0' || chrInChar > '9')
                         return 0;
                 }
-                return Convert.ToUInt32(input);
+                return uint.TryParse(input, out var caseNumber) ? caseNumber : 0;
             }
         }
     }

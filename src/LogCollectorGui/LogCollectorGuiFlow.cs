@@ -280,7 +280,7 @@ namespace LogCollectorGui
         {
             try
             {
-                var ping = new System.Net.NetworkInformation.Ping();
+                using var ping = new System.Net.NetworkInformation.Ping();
                 var result = ping.Send("www.vendor.example", 3000); // 3 sec wait
                 if (result == null)
                 {

@@ -78,9 +78,9 @@ namespace LogCollectorGui
                 summary.Append(CreateSummaryVcdText(userChoices, siteId, logCollectionSiteInfo));
             }
 
-            // This sums over every site in SitesInfo, not only the sites chosen. For example,
-            // sites reporting 1000 KB and 500 KB pass 1500 to the size calculator.
-            long publicCloudLogsSizeInKb = m_data.SitesInfo.Sum(a => a.PublicCloudLogsSizeInKb);
+            // This sums over the sites chosen only. For example, chosen sites reporting 1000 KB and
+            // 500 KB pass 1500 to the size calculator.
+            long publicCloudLogsSizeInKb = m_data.SitesInfo.Where(a => userChoices.SitesToCollectFrom.Contains(a.SiteId)).Sum(a => a.PublicCloudLogsSizeInKb);
             summary.Append("\n" + CollectionSizeCalculator.GetExpectedString(userChoices, publicCloudLogsSizeInKb) + "\n");
             string retVal = summary.ToString();
             return retVal;

@@ -162,9 +162,8 @@ namespace LogCollectorGui
             // UserData.VraList.
             var userChoice = m_data.UserData.Clone();
             userChoice.VraList = m_currentlySelectedItems;
-            // Public cloud log sizes are summed over every site in SitesInfo, not only the sites
-            // being collected from.
-            var allLogsInKb = m_data.SitesInfo.Sum(a => a.PublicCloudLogsSizeInKb);
+            // Public cloud log sizes are summed over the sites being collected from only.
+            var allLogsInKb = m_data.SitesInfo.Where(a => userChoice.SitesToCollectFrom.Contains(a.SiteId)).Sum(a => a.PublicCloudLogsSizeInKb);
             expectedSizeLabel.Text = CollectionSizeCalculator.GetExpectedString(userChoice, allLogsInKb);
         }
 

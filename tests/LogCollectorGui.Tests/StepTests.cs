@@ -29,7 +29,7 @@ namespace LogCollectorGui.Tests
         }
 
         [Fact]
-        public void AlertStepSelectsAllAndSavesOnlyTheAlertsTheSearchShows()
+        public void AlertStepSelectsAllAndSavesTheCheckedAlertsTheSearchHides()
         {
             var finance = new ProtectionGroupIdentifier(Guid.NewGuid());
             m_context.AvailableProtectionGroups.Add(new LogCollectionProtectionGroupInfo { Id = finance, Name = "Finance" });
@@ -42,12 +42,12 @@ namespace LogCollectorGui.Tests
             TestSupport.Find<TextBox>(step, "searchBox").Text = "sla";
             step.Next();
 
-            Assert.Equal(new[] { m_context.AvailableAlerts[0] }, m_context.UserData.Alerts);
+            Assert.Equal(m_context.AvailableAlerts, m_context.UserData.Alerts);
             Assert.Equal(new[] { "Next" }, m_actions.Calls);
         }
 
         [Fact]
-        public void VpgStepShowsTheChosenVpgsCheckedAndSavesTheCheckedOnes()
+        public void VpgStepShowsTheChosenVpgsCheckedAndSavesTheCheckedOnesTheSearchHides()
         {
             var finance = new ProtectionGroupIdentifier(Guid.NewGuid());
             var hr = new ProtectionGroupIdentifier(Guid.NewGuid());
@@ -63,7 +63,7 @@ namespace LogCollectorGui.Tests
             grid.Rows[0].Cells[0].Value = true;
             step.Next();
 
-            Assert.Equal(new[] { finance }, m_context.UserData.ProtectionGroups);
+            Assert.Equal(new[] { finance, hr }, m_context.UserData.ProtectionGroups);
         }
 
         [Fact]
@@ -158,6 +158,57 @@ namespace LogCollectorGui.Tests
             Assert.Equal(LogBundleUploadProtocol.HTTPS, userData.UploadProtocol);
             Assert.False(userData.UseS3Upload);
             Assert.EndsWith("_Acme_Corp_123456.zip", m_context.LocalFileLocation);
+            Assert.Equal(new[] { "Next" }, m_actions.Calls);
+        }
+
+        [Fact]
+        public void DestinationStepAsksAgainForACaseNumberTooLargeForAUint()
+        {
+            m_context.UserData.SitesToCollectFrom.Add(TestSupport.RemoteSite);
+            m_context.UserData.FtpSite = LogBundleFtpSite.US;
+            var step = new LogCollectorCollectionDetailsStep(m_context, (sites, megaBytes) => "");
+            // Answers the case number prompt and the "try again" message box as they open.
+            var answers = new Queue<string>(new[] { "12345678901", "Retry", "654321" });
+            using var timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                Form prompt = Application.OpenForms.Cast<Form>().LastOrDefault(form => form != m_dialog);
+                if (prompt == null || !prompt.Visible || answers.Count == 0)
+                {
+                    return;
+                }
+                string answer = answers.Dequeue();
+                TextBox input = TestSupport.Find<TextBox>(prompt).FirstOrDefault();
+                if (input != null)
+                {
+                    input.Text = answer;
+                    answer = "OK";
+                }
+                TestSupport.Find<Button>(prompt).Single(button => button.Text.Replace("&", "") == answer).PerformClick();
+            };
+            timer.Start();
+
+            step.StartStep(m_dialog, m_actions, InstallerWizardDirection.Forward);
+            step.Next();
+
+            Assert.Empty(answers);
+            Assert.Equal(654321u, m_context.UserData.CaseNumber);
+            Assert.Equal(new[] { "Next" }, m_actions.Calls);
+        }
+
+        [Fact]
+        public void DestinationStepUploadsToNorthAmericaWhenTheUploadServerWasPreset()
+        {
+            m_context.UserData.SitesToCollectFrom.Add(TestSupport.RemoteSite);
+            m_context.UserData.FtpSite = LogBundleFtpSite.LogUploadServer;
+            m_context.UserData.CaseNumber = 123456;
+            var step = new LogCollectorCollectionDetailsStep(m_context, (sites, megaBytes) => "");
+
+            step.StartStep(m_dialog, m_actions, InstallerWizardDirection.Forward);
+            step.Next();
+
+            Assert.Equal(LogBundleFtpSite.US, m_context.UserData.FtpSite);
+            Assert.Equal("US", m_context.UserData.SelectedS3TargetRegion);
             Assert.Equal(new[] { "Next" }, m_actions.Calls);
         }
 
