@@ -83,16 +83,13 @@ namespace LogCollectorGui
             }
 
             LogCollectorGuiUserChoices userData = LogCollectorGuiUserChoices.InitializeNewChoices(optionalFtpDestinationType);
-            Guid siteId = new Guid("00000000-0000-0000-0000-000000000000");
             // The collection list always holds exactly this one site identifier.
-            userData.SitesToCollectFrom = new List<SiteIdentifier> { new SiteIdentifier(siteId) };
+            userData.SitesToCollectFrom = new List<SiteIdentifier> { new SiteIdentifier(Guid.Empty) };
 
             // Default span is 24 hours.
             userData.NumberOfHoursToCollect = 24;
 
-            var context = new LogCollectionGuiContext(userData);
-
-            return context;
+            return new LogCollectionGuiContext(userData);
         }
 
         private void PrepareMainDialog()
@@ -104,8 +101,8 @@ namespace LogCollectorGui
             Func<IGuiProgressView, ActionPhaseResult> collectStandaloneLocalImpl)
         {
             // The weights 10 and 90 add up to 100. Validation is listed before collection.
-            var validateZALROLINExists = new SingleActionPhase("Validate ZALROLIN logs exists in timeframe", 10, validateZALROLINLogsExistsInTimeFrame, (Action)null);
-            var collectLogs = new SingleActionPhase("Collecting local logs", 90, collectStandaloneLocalImpl, (Action)null);
+            var validateZALROLINExists = new SingleActionPhase("Validate ZALROLIN logs exists in timeframe", 10, validateZALROLINLogsExistsInTimeFrame, null);
+            var collectLogs = new SingleActionPhase("Collecting local logs", 90, collectStandaloneLocalImpl, null);
             var phases = new List<SingleActionPhase> { validateZALROLINExists, collectLogs };
             return new GenericActionStep(phases, "Collecting Local Diagnostics Logs.This operation may take a few minutes to complete...", "Collect", true);
         }

@@ -223,7 +223,7 @@ namespace LogCollectorGui
             {
                 Value = cellData, ToolTipText = cellData
             };
-            _ = dataGridViewRow.Cells.Add(cell);
+            dataGridViewRow.Cells.Add(cell);
         }
 
         public UserControl GetView()

@@ -278,8 +278,7 @@ namespace LogCollectorGui
             string timestamp = $"{DateTime.Now:yyyy-MM-dd_hh-mm-ss-tt}";
             // Any %XX sequence in the built path is turned into its character. With organization
             // "a b.c" and case 123456 the name ends "_a_b_c_123456.zip".
-            string fullPath = Uri.UnescapeDataString($"{ Environment.GetFolderPath(Environment.SpecialFolder.Desktop)}\\Ixdavan_SupportLogs_{timestamp}_{ConvertToValidPathString(m_data.UserData.Organization)}{GetCaseNumberString(m_data.UserData.CaseNumber)}.zip");
-            return fullPath;
+            return Uri.UnescapeDataString($"{ Environment.GetFolderPath(Environment.SpecialFolder.Desktop)}\\Ixdavan_SupportLogs_{timestamp}_{ConvertToValidPathString(m_data.UserData.Organization)}{GetCaseNumberString(m_data.UserData.CaseNumber)}.zip");
         }
 
         private string GetCaseNumberString(uint caseNumber)

@@ -147,9 +147,7 @@ namespace LogCollectorGui
                 new SingleActionPhase("Connecting...", 100, connectToZalrolinImpl)
             };
 
-            var actionStep = new GenericActionStep(phases, "Connecting to Ixdavan Virtual Manager.This operation may take a few minutes to complete...", null, false);
-
-            return actionStep;
+            return new GenericActionStep(phases, "Connecting to Ixdavan Virtual Manager.This operation may take a few minutes to complete...", null, false);
         }
 
         private static GenericActionStep PrepareCollectionStep(Func<IGuiProgressView, ActionPhaseResult> checkServerForRunningCollectionImpl, Func<IGuiProgressView, ActionPhaseResult> ValidateZALROLINLogsExistsInTimeFrame, Func<IGuiProgressView, ActionPhaseResult> collectOnServerImpl, Func<IGuiProgressView, ActionPhaseResult> downloadLogsImpl, Action saveImpl)
@@ -165,9 +163,7 @@ namespace LogCollectorGui
                 new SingleActionPhase("Download logs", 30, downloadLogsImpl)
             };
 
-            var actionStep = new GenericActionStep(phases, "Collecting Diagnostics Logs.This operation may take time to complete.", "Collect", true);
-
-            return actionStep;
+            return new GenericActionStep(phases, "Collecting Diagnostics Logs.This operation may take time to complete.", "Collect", true);
         }
 
         public static GenericActionStep PrepareUploadToFtpStep(Func<IGuiProgressView, ActionPhaseResult> uploadLogsImpl, LogCollectionGuiContext logCollectionGuiContext)
@@ -177,13 +173,11 @@ namespace LogCollectorGui
                 new SingleActionPhase("Upload", 20, uploadLogsImpl)
 
             };
-            var optionalName = "Uploading Log Bundle";
             // The upload step is skipped whenever no FtpSite is chosen.
-            var actionStep = new GenericActionStep(phases, optionalName, "Upload", false)
+            return new GenericActionStep(phases, "Uploading Log Bundle", "Upload", false)
             {
                 StepCondition = () => logCollectionGuiContext.UserData.FtpSite != null
             };
-            return actionStep;
         }
 
         private static GenericActionStep PrepareExtractLogsStep(Func<IGuiProgressView, ActionPhaseResult> extractLogsImpl)
@@ -193,9 +187,7 @@ namespace LogCollectorGui
                 new SingleActionPhase("Extracting Logs", 15, extractLogsImpl)
             };
 
-            var actionStep = new GenericActionStep(phases, "Extract Logs", null, false);
-
-            return actionStep;
+            return new GenericActionStep(phases, "Extract Logs", null, false);
         }
 
         private static GenericActionStep PrepareVpgToEntitiesConversionStep(Func<IGuiProgressView, ActionPhaseResult> convertVpgListToVraListImpl)
@@ -205,9 +197,7 @@ namespace LogCollectorGui
                 new SingleActionPhase("Preparing", 15, convertVpgListToVraListImpl)
             };
 
-            var actionStep = new GenericActionStep(phases, "Preparing", null, false);
-
-            return actionStep;
+            return new GenericActionStep(phases, "Preparing", null, false);
         }
 
         private static GenericActionStep PrepareAlertToEntitiesConversionStep(Func<IGuiProgressView, ActionPhaseResult> convertAlertListToVraListImpl)
@@ -217,9 +207,7 @@ namespace LogCollectorGui
                 new SingleActionPhase("Preparing", 15, convertAlertListToVraListImpl)
             };
 
-            var actionStep = new GenericActionStep(phases, "Preparing", null, false);
-
-            return actionStep;
+            return new GenericActionStep(phases, "Preparing", null, false);
         }
 
         private LogCollectionGuiContext InitializeGuiContext()

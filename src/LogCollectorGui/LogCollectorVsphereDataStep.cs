@@ -155,8 +155,7 @@ namespace LogCollectorGui
             // entry in SitesInfo.
             foreach (var siteId in m_data.UserData.SitesToCollectFrom)
             {
-                SiteIdentifier site1 = siteId;
-                LogCollectionSiteInfo siteInfo = m_data.SitesInfo.First(site => site.SiteId.Equals(site1));
+                LogCollectionSiteInfo siteInfo = m_data.SitesInfo.First(site => site.SiteId.Equals(siteId));
 
                 var selectedSite = new TreeNode(siteInfo.SiteDisplayName) {Tag = siteInfo};
                 var notSelectedSite = new TreeNode(siteInfo.SiteDisplayName) {Tag = siteInfo};
@@ -214,8 +213,7 @@ namespace LogCollectorGui
                 return true;
 
             // This is a case-insensitive substring match, so "esx" matches "ESX-01".
-            bool retVal = logCollectionHostInfo.DisplayName.IndexOf(filterTextBox.Text, StringComparison.OrdinalIgnoreCase) >= 0;
-            return retVal;
+            return logCollectionHostInfo.DisplayName.IndexOf(filterTextBox.Text, StringComparison.OrdinalIgnoreCase) >= 0;
         }
 
         private static HashSet<SiteIdentifier> GetExpandedSites(TreeView treeView)
@@ -227,9 +225,7 @@ namespace LogCollectorGui
                 .Select(n => n.Tag as LogCollectionSiteInfo)
                 .Select(t => t.SiteId);
 
-            var expandedSiteNodes = new HashSet<SiteIdentifier>(sites);
-
-            return expandedSiteNodes;
+            return new HashSet<SiteIdentifier>(sites);
         }
 
         private void hostLogsCheckBox_CheckedChanged(object sender, EventArgs e)
@@ -304,8 +300,7 @@ namespace LogCollectorGui
 
         private static List<TreeNode> TreeNodeCollectionToList(TreeNodeCollection treeNodeCollection)
         {
-            var retVal = treeNodeCollection.Cast<TreeNode>().ToList();
-            return retVal;
+            return treeNodeCollection.Cast<TreeNode>().ToList();
         }
 
         private void vcenterDiagnosticsCheckbox_CheckedChanged(object sender, EventArgs e)

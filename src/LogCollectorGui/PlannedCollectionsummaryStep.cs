@@ -68,9 +68,8 @@ namespace LogCollectorGui
 
             foreach (SiteIdentifier siteId in userChoices.SitesToCollectFrom)
             {
-                SiteIdentifier siteId1 = siteId;
                 // First throws if a site chosen for collection has no entry in SitesInfo.
-                LogCollectionSiteInfo logCollectionSiteInfo = m_data.SitesInfo.First(site => site.SiteId.Equals(siteId1));
+                LogCollectionSiteInfo logCollectionSiteInfo = m_data.SitesInfo.First(site => site.SiteId.Equals(siteId));
                 summary.Append(String.Format("\nSite {0}:\n", logCollectionSiteInfo.SiteDisplayName));
                 summary.Append("--- ZALROLIN logs and general diagnostics\n");
                 summary.Append(CreateSummaryVraText(userChoices, siteId, logCollectionSiteInfo));
@@ -82,8 +81,7 @@ namespace LogCollectorGui
             // 500 KB pass 1500 to the size calculator.
             long publicCloudLogsSizeInKb = m_data.SitesInfo.Where(a => userChoices.SitesToCollectFrom.Contains(a.SiteId)).Sum(a => a.PublicCloudLogsSizeInKb);
             summary.Append("\n" + CollectionSizeCalculator.GetExpectedString(userChoices, publicCloudLogsSizeInKb) + "\n");
-            string retVal = summary.ToString();
-            return retVal;
+            return summary.ToString();
         }
 
         private static string CreateSummaryVcdText(LogCollectorGuiUserChoices userChoices, SiteIdentifier siteId, LogCollectionSiteInfo logCollectionSiteInfo)
@@ -121,8 +119,7 @@ namespace LogCollectorGui
                     if (logCollectionHostInfo != null)
                         sb.Append("--- Hypervisor Host diagnostics from host " + logCollectionHostInfo.DisplayName + "\n");
                 }
-                var retVal = sb.ToString();
-                return retVal;
+                return sb.ToString();
             }
             return String.Empty;
         }
@@ -141,8 +138,7 @@ namespace LogCollectorGui
                     if (logCollectionHostInfo != null)
                         sb.Append(String.Format("--- VRA from host {0}\n", logCollectionHostInfo.DisplayName));
                 }
-                string vraDescription = sb.ToString();
-                return vraDescription;
+                return sb.ToString();
             }
             else if (logCollectionSiteInfo.IsPublicCloud)
             {
@@ -189,8 +185,7 @@ namespace LogCollectorGui
                 protocol = " (" + protocol + ")";
             }
 
-            string s = String.Format("Bundle will be automatically uploaded to Ixdavan {0} {1} Server{2}\n", userChoices.SelectedS3TargetRegion, uploadChoice, protocol);
-            return s;
+            return String.Format("Bundle will be automatically uploaded to Ixdavan {0} {1} Server{2}\n", userChoices.SelectedS3TargetRegion, uploadChoice, protocol);
         }
 
         private static string FixNewLines(string orig)

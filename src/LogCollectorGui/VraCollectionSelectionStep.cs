@@ -172,8 +172,7 @@ namespace LogCollectorGui
             // An empty box matches every host. Otherwise it is a case-insensitive substring match,
             // so "esx" matches "ESX-01".
             if (filterTextBox.Text.Equals("")) return true;
-            bool result = logCollectionHostInfo.DisplayName.IndexOf(filterTextBox.Text, StringComparison.OrdinalIgnoreCase) >= 0;
-            return result;
+            return logCollectionHostInfo.DisplayName.IndexOf(filterTextBox.Text, StringComparison.OrdinalIgnoreCase) >= 0;
         }
 
         private static HashSet<SiteIdentifier> GetExpandedSites(TreeView treeView)
