@@ -153,12 +153,12 @@ namespace LogCollectorGui
 
         private static void AddStringCellToRow(DataGridViewRow dataGridViewRow, string cellData)
         {
-            DataGridViewTextBoxCell alertLevelCell = new DataGridViewTextBoxCell
+            DataGridViewTextBoxCell cell = new DataGridViewTextBoxCell
             {
                 Value = cellData,
                 ToolTipText = cellData
             };
-            dataGridViewRow.Cells.Add(alertLevelCell);
+            dataGridViewRow.Cells.Add(cell);
         }
 
         private void AddVpgCellToRow(DataGridViewRow dataGridViewRow, ZalrolinAlert alert)

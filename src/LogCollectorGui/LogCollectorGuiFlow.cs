@@ -120,14 +120,14 @@ namespace LogCollectorGui
 
             // Called by the flow controller when the wizard ends. It stores the result in Res and
             // closes the dialog.
-            var startWizar = new System.Action<bool>(b =>
+            var closingCallback = new System.Action<bool>(b =>
             {
                 Res = b;
                 MainDialog.Close();
             });
 
-            var m_wizardFlowController = new WizardFlowController(startWizar, MainDialog);
-            m_wizardFlowController.Start(steps);
+            var wizardFlowController = new WizardFlowController(closingCallback, MainDialog);
+            wizardFlowController.Start(steps);
         }
 
         private static WizardCancelAction PrepareWizardCancelStep(Func<bool> func)
@@ -248,12 +248,12 @@ namespace LogCollectorGui
         //When the ZALROLIN does not support FTP upload, the log upload server is selected and S3 upload is used
         private static void OverrideUploadServerSelection(LogCollectorGuiUserChoices choices)
         {
-            var upgradeAvailable = Tweaks.Get<LogCollectionTweaksRepository>().IsFtpUploadSupported.Value;
+            var ftpUploadSupported = Tweaks.Get<LogCollectionTweaksRepository>().IsFtpUploadSupported.Value;
 
             // Fires only when the tweak reports no FTP support and the saved server type string is
             // not already LogUploadServer. A choice that already matches keeps its UseS3Upload
             // value.
-            if (!upgradeAvailable && !LogBundleSupportedUploadServer.LogUploadServer.ToString().Equals(choices.SelectedUploadServerType))
+            if (!ftpUploadSupported && !LogBundleSupportedUploadServer.LogUploadServer.ToString().Equals(choices.SelectedUploadServerType))
             {
                 choices.SelectedUploadServerType = LogBundleSupportedUploadServer.LogUploadServer.ToString();
                 choices.UseS3Upload = true;

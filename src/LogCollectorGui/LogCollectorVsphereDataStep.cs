@@ -169,10 +169,10 @@ namespace LogCollectorGui
 
                 foreach (var host in siteInfo.Hosts)
                 {
-                    var hostInfo = new TreeNode(host.DisplayName) {Tag = host};
+                    var hostNode = new TreeNode(host.DisplayName) {Tag = host};
                     if (selectedHostsIdentifiersInSite != null && selectedHostsIdentifiersInSite.Contains(host.Id))
                     {
-                        selectedSite.Nodes.Add(hostInfo);
+                        selectedSite.Nodes.Add(hostNode);
                     }
                     else
                     {
@@ -180,7 +180,7 @@ namespace LogCollectorGui
                         // appear whatever the search text is.
                         if (CheckFilter(notSelectedFilterBox, host))
                         {
-                            notSelectedSite.Nodes.Add(hostInfo);
+                            notSelectedSite.Nodes.Add(hostNode);
                         }
                     }
                 }
@@ -270,19 +270,19 @@ namespace LogCollectorGui
                 if (node.Tag is LogCollectionHostInfo)
                 {
                     var hostInfo = node.Tag as LogCollectionHostInfo;
-                    HostIdentifier displayName = hostInfo.Id;
+                    HostIdentifier hostId = hostInfo.Id;
                     if (bAdd)
                     {
-                        if (m_currentlySelectedItems[hostInfo.SiteId].Contains(displayName) == false)
+                        if (m_currentlySelectedItems[hostInfo.SiteId].Contains(hostId) == false)
                         {
-                            m_currentlySelectedItems[hostInfo.SiteId].Add(displayName);
+                            m_currentlySelectedItems[hostInfo.SiteId].Add(hostId);
                         }
                     }
                     else
                     {
-                        if (m_currentlySelectedItems[hostInfo.SiteId].Contains(displayName))
+                        if (m_currentlySelectedItems[hostInfo.SiteId].Contains(hostId))
                         {
-                            m_currentlySelectedItems[hostInfo.SiteId].Remove(displayName);
+                            m_currentlySelectedItems[hostInfo.SiteId].Remove(hostId);
                         }
                     }
                 }

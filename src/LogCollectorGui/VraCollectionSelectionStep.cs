@@ -270,7 +270,7 @@ namespace LogCollectorGui
             return treeNodeCollection.Cast<TreeNode>().ToList();
         }
 
-        private void selectedFilterBox_TextChanged(object sender, EventArgs e)
+        private void notSelectedFilterBox_TextChanged(object sender, EventArgs e)
         {
             FillLists();
         }
@@ -316,7 +316,7 @@ namespace LogCollectorGui
             this.notSelectedFilterBox.Name = "notSelectedFilterBox";
             this.notSelectedFilterBox.Size = new Size(95, 20);
             this.notSelectedFilterBox.TabIndex = 18;
-            this.notSelectedFilterBox.TextChanged += new EventHandler(this.selectedFilterBox_TextChanged);
+            this.notSelectedFilterBox.TextChanged += new EventHandler(this.notSelectedFilterBox_TextChanged);
             // 
             // expectedSizeLabel
             // 
